@@ -45,6 +45,17 @@ public class OnlineGame_Script : MonoBehaviour {
 	
 	void Update()
 	{
+		/*the race goes on resumecount seconds of real time after resume; game time stands still while paused*/
+		if( (RESUME_BASETIME > 0) && (Time.realtimeSinceStartup - RESUME_BASETIME >= resumecount) )
+		{
+			RESUME_BASETIME = 0;
+			gamePaused = false;
+			Time.timeScale = 1;
+			inputController_GO.SetActive(true);
+			inputController_GO.transform.localScale = Vector3.one;
+			speed_GO.SetActive(true);
+			pauseBtn_GO.SetActive(true);
+		}
 		/*update the progress while playing only*/
 		if( (vehicleScript.playerWon == false) && (vehicleScript.opponentWon == false) )
 		{

@@ -10,7 +10,7 @@ using TouchControlsKit;
 /// </summary>
 public class VehicleController_MyScript : MonoBehaviour {
 
-	public CarPropertiesGetter_Script carProperties;
+	public CarUpgradeLevel_SetandGet carProperties;
 	//Input Device	(Simple Touch-not advised, mobile device gyroscope, mobile device accelerometer)
 	bool mobileDevice;
 

@@ -10,7 +10,7 @@ using System;
 /// </summary>
 public class VehicleController_OnlineScript : MonoBehaviour
 {
-    public CarPropertiesGetter_Script carProperties;
+    public CarUpgradeLevel_SetandGet carProperties;
     bool mobileDevice;
     Transform playerCar_Transform;
     Rigidbody playerCar_RigidBody;
@@ -246,11 +246,11 @@ public class VehicleController_OnlineScript : MonoBehaviour
             {
                 leading = false;
             }
-            // Only a narrow window of 500 to 519 ends the race. A gap that jumps past 520 between
-            // two frames never triggers it.
+            // Only a narrow window of 500 to 519 ends the race, won by the car ahead. A gap that
+            // jumps past 520 between two frames never triggers it.
             if (opponentDistance > 500 && opponentDistance < 520)
             {
-                showGameOverWindow(true, false, true, false);
+                showGameOverWindow(leading, !leading, true, false);
             }
         }
         else

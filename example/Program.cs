@@ -45,7 +45,8 @@ public static class Program
             EngineHost.Run(1);
             // The track pieces' triggers are the scene's part: a new piece each 90 units driven.
             for (; s.Car.transform.position.z > nextPiece; nextPiece += 90) s.Track.createNewTerrian();
-            string figure = s.Flow.timeCount_GO.activeSelf ? "time left " + s.TimeLeft.text : "score " + s.Score.text;
+            string figure = s.Flow.timeCount_GO.activeSelf ? "time left " + s.TimeLeft.text
+                : mode == "OneOnOne" ? $"bars: you {s.PlayerBar.fillAmount:F2}, opponent {s.OpponentBar.fillAmount:F2}" : "score " + s.Score.text;
             Console.WriteLine($"{second,3} s  speed {s.Control.currentSpeed,3}  distance {s.Control.distance:F2}  {figure}");
             if (AdShown(s) || Result(s)) break;
         }

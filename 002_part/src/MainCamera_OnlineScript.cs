@@ -112,7 +112,7 @@ stopCamera = false;
 }
 	if(endpoint != Vector3.zero){
 		if(transform.position != endpoint){
-			transform.position = Vector3.MoveTowards(transform.position, endpoint, 30 * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, endpoint, 30 * Time.unscaledDeltaTime);
 		}
 	}
 }

@@ -128,7 +128,6 @@ public static class PhotonNetwork
         player = new PhotonPlayer(2);
         opponent = new PhotonPlayer(1);
         isMasterClient = false;
-        PhotonServer.SpawnOpponentCar(open.opponentCar);
         Queue("OnJoinedRoom");
         return true;
     }
@@ -174,13 +173,14 @@ public static class PhotonNetwork
         {
             var (message, args) = callbacks.Dequeue();
             EngineHost.Broadcast(false, message, args);
+            if (message == "OnJoinedRoom" && room?.opponentCar != null) PhotonServer.SpawnOpponentCar(room.opponentCar);
         }
     }
 
-    /// <summary>Each frame in a room: local views write, remote views read what the host gave them.</summary>
+    /// <summary>Each frame in a room with the opponent: local views write, remote views read what the host gave them.</summary>
     internal static void Serialize()
     {
-        if (room == null) return;
+        if (room == null || opponent == null) return;
         foreach (PhotonView view in EngineHost.objects.Where(o => o.Live).SelectMany(o => o.components.OfType<PhotonView>()).ToList())
         {
             if (view.isMine)

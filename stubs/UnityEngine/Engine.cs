@@ -350,6 +350,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1;
         public static float realtimeSinceStartup { get; private set; }
         public static float deltaTime => EngineHost.inFixedStep ? EngineHost.FixedDeltaTime : frameDelta * timeScale;
+        public static float unscaledDeltaTime => frameDelta;
         public static float timeSinceLevelLoad => time - levelLoadTime;
 
         internal static void BeginFrame(float delta)

@@ -73,14 +73,12 @@ public enum AN_PlusBtnAnnotation { ANNOTATION_NONE, ANNOTATION_BUBBLE, ANNOTATIO
 public class AN_PlusButton
 {
     public static readonly List<AN_PlusButton> Created = new List<AN_PlusButton>();
-    public string Url { get; }
     public bool IsShown { get; private set; }
     public int X { get; private set; }
     public int Y { get; private set; }
 
     public AN_PlusButton(string url, AN_PlusBtnSize size, AN_PlusBtnAnnotation annotation)
     {
-        Url = url;
         Created.Add(this);
     }
 

@@ -27,11 +27,11 @@ namespace Photon
     }
 }
 
-public enum CloudRegionCode { eu, us, asia, jp, au }
+public enum CloudRegionCode { eu, us, asia }
 
-public enum DisconnectCause { DisconnectByServerTimeout, DisconnectByClientTimeout, ExceptionOnConnect, Exception, InternalReceiveException }
+public enum DisconnectCause { DisconnectByServerTimeout, ExceptionOnConnect }
 
-public enum PhotonTargets { All, Others, MasterClient }
+public enum PhotonTargets { All }
 
 public class PhotonPlayer
 {

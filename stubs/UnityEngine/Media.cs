@@ -16,13 +16,10 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             download = url.StartsWith("file://") ? Task.Run(() => File.ReadAllBytes(new Uri(url).LocalPath)) : client.GetByteArrayAsync(url);
         }
 
-        public string url { get; }
         public bool isDone => download.IsCompleted;
-        public string error => download.IsFaulted ? download.Exception.InnerException.Message : null;
         public byte[] bytes => download.IsCompletedSuccessfully ? download.Result : new byte[0];
         public Texture2D texture => Texture2D.FromImage(bytes);
     }
@@ -121,8 +118,7 @@ namespace UnityEngine
         public bool loop { get; set; }
         public float volume { get; set; } = 1;
         public float pitch { get; set; } = 1;
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        public void Play() { }
     }
 
     public class Animator : Behaviour { }

@@ -86,8 +86,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
-        public Vector3 point;
     }
 
     public static class Physics
@@ -182,7 +180,7 @@ namespace UnityEngine
                 if (hit && near <= best && (hitInfo.collider is null || near < best))
                 {
                     best = near;
-                    hitInfo = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             }
             return !(hitInfo.collider is null);

@@ -1,18 +1,12 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class HomeTests : GameTest
 {
-    static void Until(Func<bool> done)
-    {
-        for (int i = 0; i < 500 && !done(); i++) { EngineHost.Step(); Thread.Sleep(2); }
-    }
-
     static void GameOverPanel<T>() where T : Component => new GameObject("GameOver").AddComponent<T>();
 
     static void Run(string mode, int directions, string atmosphere, int score, int cash, int time)

@@ -9,11 +9,6 @@ public class OfflinePlayTests : GameTest
 {
     static Vector3 Lane(float z, float x = 52.98f) => new Vector3(x, -1.33f, z);
 
-    static void Until(Func<bool> done, float seconds = 10)
-    {
-        for (int i = 0; i < seconds / 0.02f && !done(); i++) EngineHost.Step();
-    }
-
     static GameObject Trigger(string tag, Vector3 at)
     {
         var go = new GameObject(tag) { tag = tag };

@@ -14,14 +14,7 @@ public class OnlineTests : GameTest
     static int Coins => PlayerPrefs.GetInt("TotalCoins", 0);
     static string Pref(string key) => PlayerPrefs.GetString(key, "");
 
-    static void Until(Func<bool> done)
-    {
-        for (int i = 0; i < 300 && !done(); i++)
-        {
-            System.Threading.Thread.Sleep(2);
-            EngineHost.Step();
-        }
-    }
+    static void Until(Func<bool> done) => GameTest.Until(done, 6);
 
     void Open(string mode = "Google")
     {
@@ -108,7 +101,6 @@ public class OnlineTests : GameTest
         car = s.LocalCar;
         PhotonServer.Send(Opp, false, false, HomeScene.IconUrl(13), "Rival", "Amazon");
         EngineHost.Run(1.5f);
-        System.Threading.Thread.Sleep(200);
         EngineHost.Run(0.5f);
         Assert.True(car.opponentJoined && s.DistanceBar.activeSelf);
         Assert.False(s.BackButton.activeSelf);

@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
+    /// <summary>A file:// address is read at once; an http:// one downloads in the background.</summary>
     public sealed class WWW
     {
         static readonly HttpClient client = new HttpClient();
@@ -16,7 +17,13 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            download = url.StartsWith("file://") ? Task.Run(() => File.ReadAllBytes(new Uri(url).LocalPath)) : client.GetByteArrayAsync(url);
+            download = url.StartsWith("file://") ? ReadFile(new Uri(url).LocalPath) : client.GetByteArrayAsync(url);
+        }
+
+        static Task<byte[]> ReadFile(string path)
+        {
+            try { return Task.FromResult(File.ReadAllBytes(path)); }
+            catch (Exception e) { return Task.FromException<byte[]>(e); }
         }
 
         public bool isDone => download.IsCompleted;

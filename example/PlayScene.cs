@@ -90,6 +90,7 @@ public class PlayScene
         s.Track.fencings_env = SceneBuilder.Prefabs("Fencing_", 5);
 
         s.Car = b.Obj("PlayerCar", "Car");
+        s.Car.transform.position = new Vector3(52.98f, -1.33f, -5.357143f);
         SceneBuilder.Body(s.Car, CarMass);
         s.Car.AddComponent<NetworkView>().enabled = false;
         s.Car.AddComponent<UpdateMultiplayerPosition>().enabled = false;

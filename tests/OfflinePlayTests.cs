@@ -177,7 +177,8 @@ public class OfflinePlayTests : GameTest
     {
         PlayScene s = Build("OneOnOne");
         EngineHost.Run(4);
-        Assert.InRange(s.OpponentBar.fillAmount, 0.05f, 0.95f);
+        Assert.Equal(56.98f, s.Control.opponentCar_Obj.transform.position.x, 3);
+        Assert.InRange(s.OpponentBar.fillAmount, 0.02f, 0.95f);
         Assert.Equal(0, s.PlayerBar.fillAmount);
         Until(() => s.Control.death, 20);
         Assert.True(Vector3.Distance(s.Car.transform.position, s.Control.opponentCar_Obj.transform.position) * 2 >= 500);

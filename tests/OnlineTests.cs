@@ -236,6 +236,14 @@ public class OnlineTests : GameTest
         Assert.Equal(Vector3.one, s.InputController.transform.localScale);
         EngineHost.Run(0.5f);
         Assert.True(car.transform.position.z > z + 5);
+        s.Hud.pauseButtonClicked();
+        s.Hud.resumeButtonClicked();
+        EngineHost.Run(1);
+        PhotonServer.Send(Opp, true, false, "None", "Rival", "Google");
+        EngineHost.Run(4);
+        Assert.Equal("You lose !!!", Result.OneOnOneStatus_titile.text);
+        Assert.Equal(0, Time.timeScale);
+        Assert.False(s.PauseButton.activeSelf || s.InputController.activeSelf || s.Speed.activeSelf);
         s.Hud.menuButtonClicked();
         Assert.Equal(("Loading", "CarUpgrade"), (Application.loadedLevelName, Pref("LoadLevel")));
         Assert.Single(GameObject.FindGameObjectsWithTag("MenuMusic"));

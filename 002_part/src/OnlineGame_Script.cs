@@ -105,6 +105,7 @@ public class OnlineGame_Script : MonoBehaviour {
 		hideScoreBoard();
 		pauseBtn_GO.SetActive(false);
 		Time.timeScale=0;
+		RESUME_BASETIME = 0;
 	}
 	
 	public void resumeButtonClicked()

@@ -77,14 +77,14 @@ public class HomeTests : GameTest
         EngineHost.Step(3);
         Assert.Equal(1, PlayerPrefs.GetInt("leaderboard_enabled", 0));
         Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.state);
-        Assert.Empty(GooglePlayManager.SubmittedScores);
+        Assert.Equal(new[] { ("leaderboard_time_trial_rain", 300L), ("leaderboard_fastest_100000_score", 90000L) }, GooglePlayManager.SubmittedScores);
         Assert.Equal(0, GooglePlayManager.LeaderboardsShown);
         Application.LoadLevel("PlayGame");
         EngineHost.Step();
         Run("TimeTrail", 1, "Rain", 0, 0, 80000);
         GameOverPanel<LeaderBoard_Andorid_Script>();
         EngineHost.Step(2);
-        Assert.Equal(new[] { ("leaderboard_fastest_100000_score", 80000L) }, GooglePlayManager.SubmittedScores);
+        Assert.Equal(("leaderboard_fastest_100000_score", 80000L), GooglePlayManager.SubmittedScores.Skip(2).Single());
         Assert.Empty(EngineHost.Errors);
     }
 
@@ -104,6 +104,12 @@ public class HomeTests : GameTest
         Assert.Null(s.LeaderboardImage.sprite);
         GameCenterManager.Dispatcher.dispatch("game_center_leaderboard_score_loaded", new ISN_PlayerScoreLoadedResult(true));
         Assert.Same(s.EnabledSprite, s.LeaderboardImage.sprite);
+        Application.LoadLevel("Home");
+        EngineHost.Step();
+        s = HomeScene.Build();
+        EngineHost.Step();
+        GameCenterManager.Dispatcher.dispatch("game_center_leaderboard_score_loaded", new ISN_PlayerScoreLoadedResult(true));
+        Assert.Same(s.EnabledSprite, s.LeaderboardImage.sprite);
         Assert.Empty(EngineHost.Errors);
     }
 
@@ -121,6 +127,12 @@ public class HomeTests : GameTest
         EngineHost.Click(640, 700);
         EngineHost.Step();
         Assert.Equal(1, GameCenterManager.LeaderboardsShown);
+        Application.LoadLevel("PlayGame");
+        EngineHost.Step();
+        Run("Endless", 1, "Rain", 800, 0, 360000000);
+        GameOverPanel<Leaderboard_IOS_Script>();
+        EngineHost.Step(2);
+        Assert.Equal(("YOUR_LEADERBOARD_ID_ENDLESS_ONEWAY_RAIN", 800L), GameCenterManager.ReportedScores.Skip(3).Single());
         Assert.Empty(EngineHost.Errors);
     }
 

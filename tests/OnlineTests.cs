@@ -284,6 +284,7 @@ public class OnlineTests : GameTest
         Assert.Equal(car.transform.position.z - 9.6f, cam.position.z, 1);
         var camera = s.Camera.GetComponent<MainCamera_OnlineScript>();
         camera.changeCameraAngle();
+        new GameObject("CameraStartingBesideTheCar").AddComponent<MainCamera_OnlineScript>();
         EngineHost.Step();
         Assert.Equal(3, PlayerPrefs.GetInt("CameraAngle", 0));
         Assert.True(car.tempBody_GO.activeSelf && !car.mainBody_GO.activeSelf);

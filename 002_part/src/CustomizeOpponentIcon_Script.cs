@@ -74,7 +74,8 @@ public class CustomizeOpponentIcon_Script : MonoBehaviour {
 						
 						Renderer licenseplatemesh_renderer=GetComponent<Renderer>();
 						
-						licenseplatemesh_renderer.material.mainTexture=www.texture;
+						if(www.error==null)
+							licenseplatemesh_renderer.material.mainTexture=www.texture;
 						
 						checkForImage=false;
 					}//End if
@@ -116,7 +117,8 @@ public class CustomizeOpponentIcon_Script : MonoBehaviour {
 						
 						Renderer licenseplatemesh_renderer=GetComponent<Renderer>();
 						
-						licenseplatemesh_renderer.material.mainTexture=www.texture;
+						if(www.error==null)
+							licenseplatemesh_renderer.material.mainTexture=www.texture;
 						
 						checkForImage=false;
 					}//End if						
@@ -135,7 +137,8 @@ public class CustomizeOpponentIcon_Script : MonoBehaviour {
 							
 							Renderer licenseplatemesh_renderer=GetComponent<Renderer>();
 							
-							licenseplatemesh_renderer.material.mainTexture=www.texture;
+							if(www.error==null)
+								licenseplatemesh_renderer.material.mainTexture=www.texture;
 							
 							checkForImage=false;
 							

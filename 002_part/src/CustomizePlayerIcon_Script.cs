@@ -33,7 +33,8 @@ public class CustomizePlayerIcon_Script : MonoBehaviour {
 			
 			Renderer licenseplatemesh_renderer=GetComponent<Renderer>();
 			
-			licenseplatemesh_renderer.material.mainTexture=www.texture;
+			if(www.error==null)
+				licenseplatemesh_renderer.material.mainTexture=www.texture;
 
 			checkForImage=false;
 			

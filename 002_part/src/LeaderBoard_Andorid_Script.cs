@@ -321,6 +321,7 @@ public class LeaderBoard_Andorid_Script : MonoBehaviour {
 	#endif
 	public void enableLeaderboard() {
 		PlayerPrefs.SetInt("leaderboard_enabled",1);
+		leaderboard_enabled = 1;
 		#if UNITY_ANDROID
 		SA_Singleton <GooglePlayConnection>.instance.connect();
 		#endif

@@ -84,8 +84,7 @@ public class LeaderBoard_Andorid_Script_Home : MonoBehaviour {
 			File.Delete(path+filename);
 		}
 		byte[] texBytes;
-		Texture2D tempTexture = new Texture2D(50,50,TextureFormat.PVRTC_RGBA4,false);
-		tempTexture = texture;
+		Texture2D tempTexture = texture;
 		tempTexture.Apply();
 		texBytes = tempTexture.EncodeToPNG();
 

@@ -80,7 +80,8 @@ public class Leaderboard_Avatar_Script : MonoBehaviour {
 					WWW www = new WWW(playerId);
 					yield return www;
 
-					imageIcon.sprite = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0.5f,0.5f),100);
+					if (www.error == null)
+						imageIcon.sprite = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0.5f,0.5f),100);
 					checkForImage = false;
 
 					// Reupdating after sprite has been loaded.
@@ -112,7 +113,7 @@ public class Leaderboard_Avatar_Script : MonoBehaviour {
 		}
 	}
 
-	void Destroy() {
+	void OnDestroy() {
 		PlayerPrefs.SetString("OpponentPlayerIconUrl","None");
 		PlayerPrefs.SetString("OpponentGameCenterPlayerId","None");
 		PlayerPrefs.SetString("PlatformName","None");

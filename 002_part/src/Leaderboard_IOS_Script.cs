@@ -61,10 +61,11 @@ public class Leaderboard_IOS_Script : MonoBehaviour {
 
 	public void Awake() {
 		
+		GameCenterManager.Dispatcher.addEventListener("game_center_leaderboard_score_loaded", OnLeaderBoarScoreLoaded);
+		GameCenterManager.OnAuthFinished += OnAuthFinished;
+		status = GameCenterManager.IsPlayerAuthenticated;
 		if(!IsInited) {
 			
-			GameCenterManager.Dispatcher.addEventListener("game_center_leaderboard_score_loaded", OnLeaderBoarScoreLoaded);
-			GameCenterManager.OnAuthFinished += OnAuthFinished;
 			GameCenterManager.init();
 			IsInited = true;
 		}
@@ -388,6 +389,8 @@ public class Leaderboard_IOS_Script : MonoBehaviour {
 	}
 
 	void OnDestroy(){
+		GameCenterManager.Dispatcher.removeEventListener("game_center_leaderboard_score_loaded", OnLeaderBoarScoreLoaded);
+		GameCenterManager.OnAuthFinished -= OnAuthFinished;
 		PlayerPrefs.SetInt (FASTEST100K_CURRENTGAME, 360000000);
 		PlayerPrefs.SetInt (DAILYBONUS_SPEEDCASH_CURRENTGAME, 0);
 		PlayerPrefs.SetInt (gameMode + "_CurrentGame", 0);

@@ -19,10 +19,10 @@ public class Leaderboard_IOS_Script_Home : MonoBehaviour {
 
 	public void Awake() {
 		
+		GameCenterManager.Dispatcher.addEventListener("game_center_leaderboard_score_loaded", OnLeaderBoarScoreLoaded);
+		GameCenterManager.OnAuthFinished += OnAuthFinished;
 		if(!IsInited) {
 			
-			GameCenterManager.Dispatcher.addEventListener("game_center_leaderboard_score_loaded", OnLeaderBoarScoreLoaded);
-			GameCenterManager.OnAuthFinished += OnAuthFinished;
 			GameCenterManager.init();
 			IsInited = true;
 		}
@@ -92,6 +92,8 @@ public class Leaderboard_IOS_Script_Home : MonoBehaviour {
 	}
 
 	void OnDestroy(){
+		GameCenterManager.Dispatcher.removeEventListener("game_center_leaderboard_score_loaded", OnLeaderBoarScoreLoaded);
+		GameCenterManager.OnAuthFinished -= OnAuthFinished;
 		PlayerPrefs.SetInt (FASTEST100K_CURRENTGAME, 360000000);
 		PlayerPrefs.SetInt (DAILYBONUS_SPEEDCASH_CURRENTGAME, 0);
 		PlayerPrefs.SetInt (gameMode + "_CurrentGame", 0);

@@ -29,8 +29,8 @@ public class MainCamera_OnlineScript : MonoBehaviour {
 
 		Debug.Log("CarName="+carName);
 		
-		findPlayerCarGameObject();
 		cameraAngle  = (int) PlayerPrefs.GetInt("CameraAngle",2);
+		findPlayerCarGameObject();
 		stopCamera = false;
 		
 	}

@@ -62,7 +62,7 @@ public class RandomMatchmaker : Photon.PunBehaviour
 	{
 		// After 25 seconds in the scene with a live connection and no opponent, the game falls
 		// back to an offline one-on-one race.
-		if (Time.timeSinceLevelLoad > 25f && !this.vehicleScript.opponentJoined && PhotonNetwork.connectedAndReady)
+		if (Time.timeSinceLevelLoad > 25f && (this.vehicleScript == null || !this.vehicleScript.opponentJoined) && PhotonNetwork.connectedAndReady)
 		{
 			this.waitingText.text = Language.Get("WAITING_FOR_OPPONENT") + " ...";
 			PlayerPrefs.SetInt("DriveDirections", 1);

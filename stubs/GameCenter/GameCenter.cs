@@ -26,6 +26,11 @@ namespace UnionAssets.FLE
             listeners[eventName].Add(listener);
         }
 
+        public void removeEventListener(string eventName, Action<CEvent> listener)
+        {
+            if (listeners.TryGetValue(eventName, out var list)) list.Remove(listener);
+        }
+
         public void dispatch(string eventName, object data)
         {
             if (listeners.TryGetValue(eventName, out var list))

@@ -28,6 +28,7 @@ namespace UnityEngine
 
         public bool isDone => download.IsCompleted;
         public byte[] bytes => download.IsCompletedSuccessfully ? download.Result : new byte[0];
+        public string error => download.IsFaulted ? download.Exception.InnerException.Message : null;
         public Texture2D texture => Texture2D.FromImage(bytes);
     }
 
@@ -37,12 +38,9 @@ namespace UnityEngine
         public int height { get; protected set; }
     }
 
-    public enum TextureFormat { RGBA32, PVRTC_RGBA4 }
-
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 
         /// <summary>The size comes from a PNG's header; other data gives the engine's 8 by 8 error image.</summary>
         internal static Texture2D FromImage(byte[] data)

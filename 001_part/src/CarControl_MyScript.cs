@@ -441,6 +441,8 @@ public class CarControl_MyScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
+        if (playercar_Script == null)
+            return;
         if (!playercar_Script.gamePaused && !death)
         {
             updateCarGear();
@@ -459,6 +461,8 @@ public class CarControl_MyScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void FixedUpdate()
     {
+        if (playercar_Script == null)
+            return;
         // Copies the player script's pause flag so other scripts can read it from here.
         gamePaused = playercar_Script.gamePaused;
         if (death)
@@ -773,7 +777,7 @@ public class CarControl_MyScript : UnityEngine.MonoBehaviour
     {
     }
     /// <summary>
-    /// A new one-shot source is added on each explosion.
+    /// A new one-shot source is added on each explosion and removed when its clip ends.
     /// </summary>
     public virtual void playExplosionSound()
     {
@@ -784,6 +788,7 @@ public class CarControl_MyScript : UnityEngine.MonoBehaviour
             explosionSound.volume = 0.9f;
             explosionSound.loop = false;
             explosionSound.Play();
+            UnityEngine.MonoBehaviour.Destroy(explosionSound, explosionsound.length);
         }
     }
     /// <summary>

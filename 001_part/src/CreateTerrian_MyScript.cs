@@ -455,7 +455,7 @@ public class CreateTerrian_MyScript : MonoBehaviour
         GameObject temp;
         // Fencing is checked before the piece is chosen. This way the fence is placed from the
         // spawn point of the piece about to be laid.
-        if (terrianCount == 11 || terrianCount == 16 || terrianCount == 27 || terrianCount == 34)
+        if (terrianCount == 11 || terrianCount == 16 || terrianCount == 27 || terrianCount == 32)
             createFencing();
         if (terrianCount < 10)
             temp = getSnowTree1Env();

@@ -115,7 +115,11 @@ namespace UnityEngine
         public Material material { get => current ??= new Material(); set => current = value; }
     }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        /// <summary>Seconds of sound; the scene's clips carry no sound data.</summary>
+        public float length { get; }
+    }
 
     public class AudioSource : Behaviour
     {

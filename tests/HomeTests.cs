@@ -19,6 +19,16 @@ public class HomeTests : GameTest
         PlayerPrefs.SetInt("Fastest_100k_Time_CurrentGame", time);
     }
 
+    /// <summary>The game over of a later run in the same app run: the scene is left and a new panel opens.</summary>
+    static void NextGameOver<T>(string mode, int directions, string atmosphere, int score, int cash, int time) where T : Component
+    {
+        Application.LoadLevel("PlayGame");
+        EngineHost.Step();
+        Run(mode, directions, atmosphere, score, cash, time);
+        GameOverPanel<T>();
+        EngineHost.Step(2);
+    }
+
     static void AssertRunReset(string key)
     {
         Assert.Equal((0, 0, 360000000), (PlayerPrefs.GetInt(key + "_CurrentGame", -1),
@@ -79,11 +89,7 @@ public class HomeTests : GameTest
         Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.state);
         Assert.Equal(new[] { ("leaderboard_time_trial_rain", 300L), ("leaderboard_fastest_100000_score", 90000L) }, GooglePlayManager.SubmittedScores);
         Assert.Equal(0, GooglePlayManager.LeaderboardsShown);
-        Application.LoadLevel("PlayGame");
-        EngineHost.Step();
-        Run("TimeTrail", 1, "Rain", 0, 0, 80000);
-        GameOverPanel<LeaderBoard_Andorid_Script>();
-        EngineHost.Step(2);
+        NextGameOver<LeaderBoard_Andorid_Script>("TimeTrail", 1, "Rain", 0, 0, 80000);
         Assert.Equal(("leaderboard_fastest_100000_score", 80000L), GooglePlayManager.SubmittedScores.Skip(2).Single());
         Assert.Empty(EngineHost.Errors);
     }
@@ -127,11 +133,7 @@ public class HomeTests : GameTest
         EngineHost.Click(640, 700);
         EngineHost.Step();
         Assert.Equal(1, GameCenterManager.LeaderboardsShown);
-        Application.LoadLevel("PlayGame");
-        EngineHost.Step();
-        Run("Endless", 1, "Rain", 800, 0, 360000000);
-        GameOverPanel<Leaderboard_IOS_Script>();
-        EngineHost.Step(2);
+        NextGameOver<Leaderboard_IOS_Script>("Endless", 1, "Rain", 800, 0, 360000000);
         Assert.Equal(("YOUR_LEADERBOARD_ID_ENDLESS_ONEWAY_RAIN", 800L), GameCenterManager.ReportedScores.Skip(3).Single());
         Assert.Empty(EngineHost.Errors);
     }
